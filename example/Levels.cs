@@ -131,6 +131,7 @@ public static class Levels
 		GameObject homingShot = Prefab ("HomingShot", "EnemyBullet");
 		Body (homingShot, 0);
 		Box (homingShot, .3f, .3f, false);
+		homingShot.AddComponent<SpriteRenderer> ();
 		homingShot.AddComponent<HomingEnemyBullet> ().speed = 3;
 		#endregion
 

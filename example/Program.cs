@@ -47,13 +47,7 @@ public static class Program
 			Input.SetAxis ("Vertical", b);
 			return true;
 		case "mouse3":
-			Camera cam = Camera.main;
-			if (!two || !cam)
-				return false;
-			// The world point seen through the main camera, in screen pixels.
-			float pixels = Screen.height / (2 * cam.orthographicSize);
-			Input.mousePosition = new Vector3 ((a - cam.transform.position.x) * pixels + Screen.width / 2f, (b - cam.transform.position.y) * pixels + Screen.height / 2f, 0);
-			return true;
+			return two && PointMouse (a, b);
 		case "fire1":
 			Input.PressMouseButton (0);
 			return true;
@@ -70,6 +64,17 @@ public static class Program
 			return true;
 		}
 		return false;
+	}
+
+	/// <summary>Points the mouse at the world point x y, in screen pixels through the main camera.</summary>
+	public static bool PointMouse (float x, float y)
+	{
+		Camera cam = Camera.main;
+		if (!cam)
+			return false;
+		float pixels = Screen.height / (2 * cam.orthographicSize);
+		Input.mousePosition = new Vector3 ((x - cam.transform.position.x) * pixels + Screen.width / 2f, (y - cam.transform.position.y) * pixels + Screen.height / 2f, 0);
+		return true;
 	}
 
 	static string Status ()
