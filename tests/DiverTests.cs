@@ -11,11 +11,14 @@ public class DiverTests
 		Input.SetAxis ("Horizontal", 1);
 		Play.Frames (1);
 		Assert.Equal (350, diver.eulerAngles.z, 2);
+		Assert.True (Play.Until (() => GameObject.Find ("Bubble"), 30));
+		Transform bubble = GameObject.Find ("Bubble").transform;
+		float bubbleY = bubble.position.y;
 		Play.Frames (30);
+		Assert.True (bubble.position.y > bubbleY);
 		Assert.Equal (270, diver.eulerAngles.z, 2);
 		Assert.True (Play.rb.velocity.x > 3);
 		Assert.Equal (0, Play.rb.gravityScale);
-		Assert.NotNull (GameObject.Find ("Bubble"));
 
 		diver.position = new Vector3 (30, -.3f, 0);
 		Input.SetAxis ("Horizontal", 0);
@@ -165,6 +168,7 @@ public class DiverTests
 		Assert.Equal (99, Play.gm.playerHealth);
 		Assert.True (Play.gm.breatheText.enabled);
 		Assert.True (Play.Played (Play.gm.breatheAudioClip));
+		Assert.True (Camera.main.GetComponent<CameraShake> ().shake_intensity > 0);
 		Play.Frames (45);
 		Assert.Equal (99, Play.gm.playerHealth);
 		Play.Frames (10);

@@ -23,7 +23,9 @@ public class WhaleTests
 		Play.Load ("Main");
 		Rigidbody2D harpoon = Fire (5, 10);
 		Assert.Equal (0, harpoon.gravityScale);
+		// Launched at half force in the sea (20 units/s), then halved on entering it.
 		float seaSpeed = Speed (harpoon);
+		Assert.Equal (10, seaSpeed, 0);
 		Assert.True (Play.Until (() => harpoon.transform.position.y > .2f, 50));
 		Play.Frames (1);
 		Assert.Equal (5, harpoon.gravityScale);
@@ -57,16 +59,17 @@ public class WhaleTests
 	{
 		Play.Load ("Main");
 		Animator anim = Levels.whale.GetComponent<Animator> ();
-		int[] health = { 499, 492, 349, 199 };
+		int[] health = { 500, 499, 493, 492, 350, 349, 200, 199 };
 		string[] flag = { "awake", "1", "2", "3" };
-		for (int i = 0; i < 4; i++) {
+		for (int i = 0; i < health.Length; i++) {
 			Play.gm.whaleHealth = health[i];
 			Play.Frames (1);
-			Assert.True (anim.GetBool (flag[i]));
-			Assert.Equal (i, Levels.whale.state);
+			Assert.Equal (i % 2 == 1, anim.GetBool (flag[i / 2]));
 		}
+		Assert.Equal (3, Levels.whale.state);
 		Assert.True (Play.gm.GetComponent<AudioSource> ().isPlaying);
 
+		Assert.True (Play.Until (() => !Play.gm.playerInvincible, 200));
 		Play.gm.whaleHealth = 0;
 		Play.Frames (2);
 		Assert.True (anim.GetBool ("4"));
