@@ -43,7 +43,7 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
-		static HashSet<KeyValuePair<Collider2D, Collider2D>> touching = new HashSet<KeyValuePair<Collider2D, Collider2D>> ();
+		static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)> ();
 
 		static List<T> Active<T> () where T : Component
 		{
@@ -85,21 +85,20 @@ namespace UnityEngine
 				rb.transform.position += (Vector3)(rb.velocity * dt);
 			}
 			List<Collider2D> cols = Active<Collider2D> ();
-			HashSet<KeyValuePair<Collider2D, Collider2D>> now = new HashSet<KeyValuePair<Collider2D, Collider2D>> ();
+			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)> ();
 			for (int i = 0; i < cols.Count; i++) {
 				for (int j = i + 1; j < cols.Count; j++) {
 					Collider2D a = cols[i], b = cols[j];
 					bool moving = a.GetComponent<Rigidbody2D> () || b.GetComponent<Rigidbody2D> ();
 					if (moving && Overlap (a.bounds, b.bounds)) {
-						KeyValuePair<Collider2D, Collider2D> pair = new KeyValuePair<Collider2D, Collider2D> (a, b);
-						if (!touching.Remove (pair) && !touching.Remove (new KeyValuePair<Collider2D, Collider2D> (b, a)))
+						if (!touching.Remove ((a, b)) && !touching.Remove ((b, a)))
 							Contact (a, b, "Enter");
-						now.Add (pair);
+						now.Add ((a, b));
 					}
 				}
 			}
-			foreach (KeyValuePair<Collider2D, Collider2D> gone in touching)
-				Contact (gone.Key, gone.Value, "Exit");
+			foreach ((Collider2D a, Collider2D b) in touching)
+				Contact (a, b, "Exit");
 			touching = now;
 		}
 
