@@ -183,7 +183,7 @@ namespace UnityEngine
 	public class Transform : Component
 	{
 		public Vector3 localPosition;
-		public Quaternion localRotation = Quaternion.identity;
+		Quaternion localRotation = Quaternion.identity;
 		public Vector3 localScale = new Vector3 (1, 1, 1);
 		internal List<Transform> children = new List<Transform> ();
 		Transform parentTransform;

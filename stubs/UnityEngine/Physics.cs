@@ -17,12 +17,12 @@ namespace UnityEngine
 		public void MoveRotation (float angle) { transform.rotation = Quaternion.Euler (0, 0, angle); }
 	}
 
-	public class Collider2D : Component
+	public abstract class Collider2D : Component
 	{
 		public bool isTrigger;
 		public Vector2 offset;
 
-		public virtual Bounds bounds { get { return new Bounds (transform.position + (Vector3)offset, Vector3.zero); } }
+		public abstract Bounds bounds { get; }
 	}
 
 	/// <summary>An axis-aligned box at its object's position; rotation and scale are ignored.</summary>
