@@ -229,7 +229,7 @@ public static class Levels
 		#endregion
 
 		#region camera and background
-		GameObject cam = Make ("Main Camera", 0, -1.5f);
+		GameObject cam = Make ("Main Camera", 0, 0);
 		cam.tag = "MainCamera";
 		cam.transform.position = new Vector3 (0, -1.5f, -10);
 		cam.AddComponent<Camera> ().orthographicSize = 6;

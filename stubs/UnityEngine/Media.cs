@@ -12,8 +12,9 @@ namespace UnityEngine
 		public static Camera main {
 			get {
 				foreach (GameObject go in Engine.objects) {
-					if (go.tag == "MainCamera" && go.activeInHierarchy && go.GetComponent<Camera> ())
-						return go.GetComponent<Camera> ();
+					Camera cam = go.GetComponent<Camera> ();
+					if (go.tag == "MainCamera" && go.activeInHierarchy && cam)
+						return cam;
 				}
 				return null;
 			}
