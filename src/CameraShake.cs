@@ -25,7 +25,7 @@ public class CameraShake : MonoBehaviour {
 		}
 		else {
 			originPosition = GetComponent<CameraFollow>().tempPlayerPos;
-			transform.rotation = new Quaternion(0, 0, 0, 0);
+			transform.rotation = Quaternion.identity;
 		}
 
 	}

@@ -71,6 +71,7 @@ public class ScreenTests
 		Assert.True (cam.GetComponent<CameraShake> ().shake_intensity <= 0);
 		Play.Frames (60);
 		Assert.Equal (target.x, cam.transform.position.x, 1);
+		Assert.Equal (Quaternion.identity, cam.transform.rotation);
 	}
 
 	[Fact]
