@@ -115,6 +115,7 @@ public class PlayerController : MonoBehaviour
 		{
 			torque = 0;
 			currentGround = null;
+			onGround = false;
 			rigidbody2D.angularVelocity = 0;
 			rigidbody2D.gravityScale = 0;
 			MovePlayer ();

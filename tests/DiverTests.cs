@@ -82,6 +82,14 @@ public class DiverTests
 		Assert.True (Play.rb.velocity.y > 0);
 		Assert.Equal ("curled2", Play.pc.anim.lastPlayed);
 		Assert.NotEqual (0, Play.pc.torque);
+
+		// Ground at the shore: sinking from it into the sea leaves the ground behind.
+		Input.SetAxis ("Vertical", 0);
+		GameObject.Find ("Ground").transform.position = new Vector3 (-12, 0, 0);
+		Play.Put (Play.diver, -11, 1.2f, 0, 0);
+		Assert.True (Play.Until (() => Play.pc.inSea, 40));
+		Play.Frames (5);
+		Assert.False (Play.pc.onGround);
 	}
 
 	[Fact]
