@@ -17,12 +17,12 @@ public class HandController : MonoBehaviour {
 	void Update () {
 
 		transform.position = playerHandTransform.position;
-		Vector2 lookDir = Camera.main.ScreenToWorldPoint (Input.mousePosition);
+		Vector2 mousePos = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 		// Angle in degrees from the hand to the mouse cursor in world space.
-		float angle = Mathf.Atan2 (lookDir.y - transform.position.y, lookDir.x - transform.position.x) * Mathf.Rad2Deg;
+		float angle = Mathf.Atan2 (mousePos.y - transform.position.y, mousePos.x - transform.position.x) * Mathf.Rad2Deg;
 
 		// Minus 90 so the hand's up axis points at the cursor.
-		RotatePlayer (angle - 90);
+		RotateTowards (angle - 90);
 
 		if (player.GetComponent<PlayerController> ().inSea || player.GetComponent<PlayerController> ().onGround) {
 
@@ -49,8 +49,7 @@ public class HandController : MonoBehaviour {
 		}
 	}
 
-	void RotatePlayer (float _directionAngle){
-		float targetAngle = _directionAngle;
+	void RotateTowards (float targetAngle){
 		float angDiff = Mathf.DeltaAngle(transform.eulerAngles.z, targetAngle);
 		// Rotates by the shortest signed difference, so the hand reaches its target in a single
 		// frame.

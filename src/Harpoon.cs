@@ -44,9 +44,8 @@ public class Harpoon : MonoBehaviour
 
         float angleRad = Mathf.Atan2(newLookDir.y, newLookDir.x);
 
-        float angleDeg = (180 / Mathf.PI) * angleRad;
-        float angle = angleDeg;
-        RotatePlayer(angle - 90f);
+        float angle = angleRad * Mathf.Rad2Deg;
+        RotateTowards(angle - 90f);
     }
 
     void OnTriggerEnter2D(Collider2D col)
@@ -102,12 +101,10 @@ public class Harpoon : MonoBehaviour
         }
     }
 
-    private void RotatePlayer(float _directionAngle)
+    private void RotateTowards(float targetAngle)
     {
-        float targetAngle = _directionAngle;
         // Turns toward the target by at most smoothSpeed degrees per frame.
         directionAngle = Mathf.MoveTowardsAngle(directionAngle, targetAngle, smoothSpeed);
-        float angDiff = Mathf.DeltaAngle(transform.eulerAngles.z, targetAngle);
         rb.MoveRotation(directionAngle);
     }
 }

@@ -29,15 +29,11 @@ public class HomingEnemyBullet : MonoBehaviour {
 	void Update () {
 
 		if (player) {
-			float playerDirY = player.transform.position.y;
-			float bulletDirX = transform.position.x;
-			float bulletDirY = transform.position.y;
-			float angleRad = Mathf.Atan2 ((playerDirY - bulletDirY), (player.transform.position.x - bulletDirX));
-			float angleDeg = (180 / Mathf.PI) * angleRad;
-			float angle = angleDeg;
+			float angleRad = Mathf.Atan2 (player.transform.position.y - transform.position.y, player.transform.position.x - transform.position.x);
+			float angle = angleRad * Mathf.Rad2Deg;
 			// Minus 90 because the bullet travels along transform.up. A player straight above
 			// gives 90, so the target rotation is 0.
-			RotatePlayer (angle - 90f);
+			RotateTowards (angle - 90f);
 		}
 
 		// Self-destructs after explodeTime seconds, 9 by default, even if it never hits anything.
@@ -54,8 +50,7 @@ public class HomingEnemyBullet : MonoBehaviour {
 		rb.velocity = transform.up * speed;
 	}
 
-	private void RotatePlayer (float _directionAngle){
-		float targetAngle = _directionAngle;
+	private void RotateTowards (float targetAngle){
 		directionAngle = Mathf.MoveTowardsAngle(directionAngle, targetAngle, smoothSpeed);
 		rb.MoveRotation(directionAngle);
 	}
