@@ -197,7 +197,6 @@ public class PlayerController : MonoBehaviour
 
 	void MovePlayer()
 	{
-		Vector2 mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		float h = Input.GetAxis ("Horizontal");
 		float v = Input.GetAxis ("Vertical");
 		rigidbody2D.AddForce (new Vector2 (h*speed*4, v*speed*4));
@@ -218,15 +217,15 @@ public class PlayerController : MonoBehaviour
 		if 	(Random.Range(0,100) < 30)
 		{
 			Vector2 randVect = new Vector2 (Random.Range (-0.5f, 0.5f), Random.Range(-0.5f,0.5f));
-			Vector2 jitterVect = new Vector2 (0 , 1f);
-			Vector2 bubbleVect = (Vector2)bubbleTransform.position + randVect + jitterVect;
+			Vector2 upVect = new Vector2 (0 , 1f);
+			Vector2 bubbleVect = (Vector2)bubbleTransform.position + randVect + upVect;
 
 
 			// A bubble spawns only if a sea collider sits at the jittered point 1 unit above, so
 			// none appear at the surface.
-			Collider2D isOutside = Physics2D.OverlapCircle (bubbleVect, 0.1f, seaLayerMask); 
+			Collider2D seaCollider = Physics2D.OverlapCircle (bubbleVect, 0.1f, seaLayerMask); 
 
-			if (isOutside != null)
+			if (seaCollider != null)
 			{
 				GameObject obj = (GameObject) Instantiate (bubbleObj,bubbleTransform.position ,Quaternion.identity);
 				float rand = Random.Range (0.1f,0.5f);
@@ -286,7 +285,6 @@ public class PlayerController : MonoBehaviour
 	{
 		if (col.tag == "Sea")
 		{
-			bool isFlying = false;
 			if (inSea)
 			{
 				// Leaving the sea upward faster than 5 units/s counts as a leap: velocity.y is
@@ -295,7 +293,6 @@ public class PlayerController : MonoBehaviour
 				{
 					anim.SetBool ("curled", true);
 
-					isFlying = true;
 					rigidbody2D.AddForce (new Vector2 (rigidbody2D.velocity.x, rigidbody2D.velocity.y * leapMod));
 
 					if (rigidbody2D.velocity.x < 0)

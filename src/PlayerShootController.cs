@@ -14,7 +14,7 @@ public class PlayerShootController : MonoBehaviour
 	
 	void Update () 
 	{
-		#region asd
+		#region shoot
 		// The bullet takes the arm's rotation, so its direction comes from the arm, not from the
 		// click point.
 		if (Input.GetMouseButtonDown(0))
@@ -22,9 +22,6 @@ public class PlayerShootController : MonoBehaviour
 			Instantiate (bulletObj, bulletPos.position, arm.transform.rotation);
 			GameObject bulletShootEffect = (GameObject) Instantiate (bulletShootEffectObj, bulletPos.position,Quaternion.identity);
 			Destroy (bulletShootEffect, 1f);
-
-			Vector2 mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-
 		}
 		#endregion
 	}
