@@ -40,9 +40,9 @@ public class GameManager : MonoBehaviour {
 		// a frame.
 		playerBreath = Mathf.Clamp (playerBreath, 0, maxPlayerBreath);
 
-		whaleHealthImage.GetComponent<Image> ().fillAmount = (float)(((float)whaleHealth / (float)maxWhaleHealth));
-		playerHealthImage.GetComponent<Image> ().fillAmount = (float)(((float)playerHealth / (float)maxPlayerHealth));
-		playerBreathImage.GetComponent<Image> ().fillAmount = (float)(((float)playerBreath / (float)maxPlayerBreath));
+		whaleHealthImage.GetComponent<Image> ().fillAmount = (float)whaleHealth / maxWhaleHealth;
+		playerHealthImage.GetComponent<Image> ().fillAmount = (float)playerHealth / maxPlayerHealth;
+		playerBreathImage.GetComponent<Image> ().fillAmount = (float)playerBreath / maxPlayerBreath;
 
 		// Hit-stop. Time is frozen for sleepInt Update calls, so Sleep(3) pauses three frames.
 		// Update still runs while timeScale is 0.
