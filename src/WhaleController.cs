@@ -69,10 +69,10 @@ public class WhaleController : MonoBehaviour
 
 	public void Explode()
 	{
-		SpriteRenderer[] o = GetComponentsInChildren<SpriteRenderer> ();
-		foreach (SpriteRenderer obj in o)
+		SpriteRenderer[] spriteRenderers = GetComponentsInChildren<SpriteRenderer> ();
+		foreach (SpriteRenderer spriteRenderer in spriteRenderers)
 		{
-			obj.color = Color.gray;
+			spriteRenderer.color = Color.gray;
 		}
 		AudioSource.PlayClipAtPoint (gm.explosionClip, transform.position);
 
