@@ -47,7 +47,7 @@ public class SplashController : MonoBehaviour
 			GameObject obj = (GameObject) Instantiate (seaChunk,new Vector2 (transform.position.x+ Random.Range(-0.5f,0.5f),transform.position.y + Random.Range(-0.5f,0.5f) - 1.5f) ,Quaternion.identity);
 			float rand = Random.Range (0.5f, 1f);
 			// Width and height are random on their own axes, so chunks come out stretched.
-			obj.transform.localScale = new Vector2 (Random.Range(0.5f, 1f),Random.Range(0.5f, 1f));;
+			obj.transform.localScale = new Vector2 (Random.Range(0.5f, 1f),Random.Range(0.5f, 1f));
 			obj.GetComponent<SeaChunk>().velocityModifier = 0.1f;
 			obj.GetComponent<SeaChunk>().bigSplash = true;
 			obj.GetComponent<SeaChunk>().velocity = new Vector2 ((obj.transform.position.x - transform.position.x)*0.1f, 0.05f);
